@@ -115,8 +115,7 @@ namespace AppConfig
                 Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                 try
                 {
-                    string result = config.AppSettings.Settings[Key].Value;
-                    return result;
+                    return config.AppSettings.Settings[Key].Value;
                 }
                 catch (Exception ex)
                 {
@@ -126,8 +125,7 @@ namespace AppConfig
                     config.Save(ConfigurationSaveMode.Modified);
                     ConfigurationManager.RefreshSection("appSettings");
                     // Reads back the entry just added, so a missing key returns an empty string.
-                    string result = config.AppSettings.Settings[Key].Value;
-                    return result;
+                    return config.AppSettings.Settings[Key].Value;
                 }
             }
             public static int GetIntSetting(string Key)
